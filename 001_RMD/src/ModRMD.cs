@@ -366,7 +366,7 @@ public class ModRMD : Module
 		{
 			// Fields are written only on OK. Any exception is shown in a message box, and the
 			// method returns false.
-			if (BaseFormLoad.Invoke(this.RPath, "RMDForm", Form.ActiveForm, BaseFormMode.Expert, FormData, MainData, DataIn, DataOut, DataOptPrint, TheCanvas, TheGraphs, Init, Proxy, States, new CallbackBaseFormAction(this.SubBaseFormAction)) == DialogResult.OK)
+			if (BaseFormLoad.Invoke(this.RPath, "RMDForm", Form.ActiveForm, BaseFormMode.Outside, FormData, MainData, DataIn, DataOut, DataOptPrint, TheCanvas, TheGraphs, Init, Proxy, States, new CallbackBaseFormAction(this.SubBaseFormAction)) == DialogResult.OK)
 			{
 				MyData.SetField("Description", FormData.GetString("Description"));
 				MyData.SetField("DataIn", "<Packet>\r\n" + DataIn.MarkupOut(false) + "</Packet>\r\n");

@@ -179,7 +179,7 @@ namespace RMDPrint
             Conditional(layout, "$AZip", DataPerson.GetString("AgentZip"));
             Conditional(layout, "$ALocale", GetLocale(DataPerson.GetString("AgentCity"), DataPerson.GetString("AgentStateCode"), DataPerson.GetString("AgentZip")));
             Conditional(layout, "$APhone", DataPerson.GetString("AgentPhone"));
-            Conditional(layout, "$AEMail", DataPerson.GetString("AgentEmail"));            
+            Conditional(layout, "$AEMail", DataPerson.GetString("AgentEMail"));            
             // Maybe
 			string AgentLicense = DataPerson.GetString("AgentLicense");
 			// A blank or whitespace-only license leaves $ALicense unreplaced, which differs from
