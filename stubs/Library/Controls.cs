@@ -80,7 +80,7 @@ namespace Library
 				FontStyle s=(FontBold ? FontStyle.Bold : 0)|(FontItalic ? FontStyle.Italic : 0)|(FontUnder ? FontStyle.Underline : 0);
 				Cell c=new Cell();
 				c.Text=value;
-				c.Font=new Font(FontName,FontSize,s);
+				c.Font=new Font(FontName,FontSize,s,GraphicsUnit.Pixel);
 				c.AlignX=CellAlignX;
 				cells[new Point(col,row)]=c;
 				cols=Math.Max(cols,col);
@@ -194,7 +194,6 @@ namespace Library
 			}
 		}
 
-		public int Count { get { return pages.Count; } }
 
 		public void Reset()
 		{
@@ -203,11 +202,13 @@ namespace Library
 			Controls.Clear();
 		}
 
-		/// <summary>The resolution at which a page this many inches wide fits the panel's width.</summary>
+		/// <summary>The resolution at which a page this many inches wide fits the panel's visible width.</summary>
 		public int PixelPerInch(decimal inches)
 		{
 			if(inches<=0) return 96;
-			int width=ClientSize.Width-SystemInformation.VerticalScrollBarWidth-16;
+			int width=ClientSize.Width;
+			if(Parent!=null) width=Math.Min(width,Parent.ClientSize.Width-Left);
+			width-=SystemInformation.VerticalScrollBarWidth+16;
 			return Math.Max(8,(int)(width/inches));
 		}
 	}

@@ -263,7 +263,8 @@ namespace Library
 
 		private int Measure(string text)
 		{
-			using(Font f=MakeFont(FontName,FontSize,Style,GraphicsUnit.Point)) return (int)(measure.MeasureString(text,f,PointF.Empty,format).Width*20);
+			// A font sized in pixels, one pixel a twip, measures in twips.
+			using(Font f=MakeFont(FontName,FontSize*20,Style,GraphicsUnit.Pixel)) return (int)measure.MeasureString(text,f,PointF.Empty,format).Width;
 		}
 
 		/// <summary>Adds text to the current line, word by word, wrapping at the right margin.</summary>
