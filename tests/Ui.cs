@@ -1,0 +1,125 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Library;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization=true)]
+
+namespace RMD.Tests
+{
+	/// <summary>Drives the windows from timers while their modal loops run, so no dialog stays open.</summary>
+	public static class Ui
+	{
+		public static readonly string RPath=new AssemblyInfo().RPath;
+
+		static Ui()
+		{
+			// Each run keeps its settings and saved cases in a folder of its own.
+			string home=Path.Combine(Path.GetTempPath(),"rmd-tests-"+Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME",home);
+		}
+
+		/// <summary>Each step waits for an open window whose caption holds its text, then acts on it.</summary>
+		public static Timer Steps(params object[] steps)
+		{
+			Queue<object> queue=new Queue<object>(steps);
+			Timer timer=new Timer();
+			DateTime limit=DateTime.Now.AddSeconds(60);
+			timer.Interval=150;
+			timer.Tick+=delegate
+			{
+				if(queue.Count==0) { timer.Stop(); return; }
+				Form form=null;
+				foreach(Form f in Application.OpenForms)
+				{
+					if(f.Visible && f.Text.Contains((string)queue.Peek())) form=f;
+				}
+				if(form==null)
+				{
+					if(DateTime.Now<limit) return;
+					// Give up: close every window so the test ends and fails.
+					timer.Stop();
+					foreach(Form f in new ArrayList(Application.OpenForms)) if(f.Modal) f.DialogResult=DialogResult.Abort;
+					return;
+				}
+				queue.Dequeue();
+				Action<Form> act=(Action<Form>)queue.Dequeue();
+				timer.Stop();
+				act(form);
+				timer.Start();
+			};
+			timer.Start();
+			return timer;
+		}
+
+		public static T Get<T>(object o,string name)
+		{
+			FieldInfo f=o.GetType().GetField(name,BindingFlags.Instance|BindingFlags.Public|BindingFlags.NonPublic);
+			return (T)f.GetValue(o);
+		}
+
+		public static object Call(object o,string name,params object[] args)
+		{
+			return o.GetType().GetMethod(name,BindingFlags.Instance|BindingFlags.Public|BindingFlags.NonPublic).Invoke(o,args);
+		}
+
+		/// <summary>Clicks a menu item or button that the form holds in a field.</summary>
+		public static void Click(object form,string name)
+		{
+			object c=Get<object>(form,name);
+			if(c is MenuItem) ((MenuItem)c).PerformClick();
+			else ((Button)c).PerformClick();
+		}
+
+		/// <summary>Presses the button of a dialog (a message box too) that shows this text.</summary>
+		public static void Press(Form dialog,string text)
+		{
+			foreach(Button b in Buttons(dialog))
+			{
+				if(b.Text.Replace("&","")==text) { b.PerformClick(); return; }
+			}
+			throw new Exception("No button \""+text+"\" on \""+dialog.Text+"\"");
+		}
+
+		private static IEnumerable<Button> Buttons(Control c)
+		{
+			foreach(Control child in c.Controls)
+			{
+				if(child is Button) yield return (Button)child;
+				foreach(Button b in Buttons(child)) yield return b;
+			}
+		}
+
+		public static DialogResult Open(BaseFormMode mode,Packet person,Packet data_in,Packet data_out,Packet opt)
+		{
+			using(Form parent=new Form())
+			{
+				parent.Tag="Splash";
+				return BaseFormLoad.Invoke(RPath,"RMDForm",parent,mode,new Packet(),person,data_in,data_out,opt,new Canvas(),new ArrayList(),null,null,null,null);
+			}
+		}
+
+		public static DialogResult Open(BaseFormMode mode)
+		{
+			return Open(mode,new Packet(),new Packet(),new Packet(),new Packet());
+		}
+
+		/// <summary>Fills the Advisor, Client and RMD tabs of an open calculator window.</summary>
+		public static void Fill(Form f,string first,DateTime dob,int year,string value)
+		{
+			Get<TextBox>(f,"TextAgentNameFirst").Text="Ann";
+			Get<TextBox>(f,"TextAgentNameLast").Text="Adviser";
+			Get<TextBox>(f,"TextAgentAgency").Text="Example Advisors";
+			Get<TextBox>(f,"TextClientNameFirst").Text=first;
+			Get<TextBox>(f,"TextClientNameLast").Text="Smith";
+			Get<CheckBox>(f,"CheckClientDOB").Checked=true;
+			Get<CtrlDate>(f,"DateClientDOB").Value=dob;
+			Get<ComboBox>(f,"DropCalcYear").SelectedItem=year;
+			Get<TextBox>(f,"TextAccountValue").Text=value;
+		}
+	}
+}
