@@ -10,6 +10,7 @@ namespace RMD.Tests
 		[Fact]
 		public void ScratchOpensTheCalculatorWindow()
 		{
+			Ui.Fresh();
 			string caption=null, tabs=null, state=null;
 			int years=0;
 			Ui.Steps("Edition",(Action<Form>)delegate(Form f)

@@ -16,9 +16,9 @@ namespace RMD.Tests
 	{
 		public static readonly string RPath=new AssemblyInfo().RPath;
 
-		static Ui()
+		/// <summary>Starts a test with settings and saved cases of its own: a new settings folder.</summary>
+		public static void Fresh()
 		{
-			// Each run keeps its settings and saved cases in a folder of its own.
 			string home=Path.Combine(Path.GetTempPath(),"rmd-tests-"+Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME",home);
 		}
@@ -41,16 +41,21 @@ namespace RMD.Tests
 				if(form==null)
 				{
 					if(DateTime.Now<limit) return;
-					// Give up: close every window so the test ends and fails.
-					timer.Stop();
-					foreach(Form f in new ArrayList(Application.OpenForms)) if(f.Modal) f.DialogResult=DialogResult.Abort;
+					// Give up: answer No and close every dialog, until none is left, so the test ends and fails.
+					bool open=false;
+					foreach(Form f in new ArrayList(Application.OpenForms))
+					{
+						if(!f.Modal) continue;
+						open=true;
+						try { Press(f,"No"); } catch { f.DialogResult=DialogResult.Abort; }
+					}
+					if(!open) timer.Stop();
 					return;
 				}
 				queue.Dequeue();
-				Action<Form> act=(Action<Form>)queue.Dequeue();
-				timer.Stop();
-				act(form);
-				timer.Start();
+				// The act may open a dialog of its own: it runs after this tick, so the timer
+				// goes on ticking inside the dialog's modal loop for the next steps.
+				form.BeginInvoke((Delegate)queue.Dequeue(),form);
 			};
 			timer.Start();
 			return timer;
@@ -67,12 +72,13 @@ namespace RMD.Tests
 			return o.GetType().GetMethod(name,BindingFlags.Instance|BindingFlags.Public|BindingFlags.NonPublic).Invoke(o,args);
 		}
 
-		/// <summary>Clicks a menu item or button that the form holds in a field.</summary>
+		/// <summary>Clicks a menu item, or a button after turning to its tab, that the form holds in a field.</summary>
 		public static void Click(object form,string name)
 		{
 			object c=Get<object>(form,name);
-			if(c is MenuItem) ((MenuItem)c).PerformClick();
-			else ((Button)c).PerformClick();
+			if(c is MenuItem) { ((MenuItem)c).PerformClick(); return; }
+			for(Control p=(Control)c;p!=null;p=p.Parent) if(p is TabPage) ((TabControl)p.Parent).SelectedTab=(TabPage)p;
+			((Button)c).PerformClick();
 		}
 
 		/// <summary>Presses the button of a dialog (a message box too) that shows this text.</summary>
@@ -118,6 +124,7 @@ namespace RMD.Tests
 			Get<TextBox>(f,"TextClientNameLast").Text="Smith";
 			Get<CheckBox>(f,"CheckClientDOB").Checked=true;
 			Get<CtrlDate>(f,"DateClientDOB").Value=dob;
+			Call(f,"DateClientDOB_Leave",null,EventArgs.Empty);
 			Get<ComboBox>(f,"DropCalcYear").SelectedItem=year;
 			Get<TextBox>(f,"TextAccountValue").Text=value;
 		}
