@@ -71,7 +71,7 @@ namespace ExampleHost
 			List<string> list=new List<string>();
 			foreach(KeyValuePair<string,string> kv in Parent)
 			{
-				if(kv.Value==id && Type[kv.Key]==type) list.Add(kv.Key);
+				if(kv.Value==id && Type[kv.Key]==type && Data.ContainsKey(kv.Key)) list.Add(kv.Key);
 			}
 			return list;
 		}
