@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Drawing;
+using System.Windows.Forms;
+using Library;
+using Xunit;
+
+namespace RMD.Tests
+{
+	/// <summary>The View menu's font size, and the calculation in service mode.</summary>
+	public class ServiceTest
+	{
+		[Fact]
+		public void FontSizeReachesTheWindowAndTheSettings()
+		{
+			Ui.Fresh();
+			Size min=Size.Empty;
+			bool largest=false;
+			Ui.Steps("Edition",(Action<Form>)delegate(Form f)
+			{
+				Ui.Click(f,"MainViewSizeLargest");
+				min=f.MinimumSize;
+				Ui.Click(f,"MainFileExit");
+			});
+			Ui.Open(BaseFormMode.Scratch);
+			Ui.Steps("Edition",(Action<Form>)delegate(Form f)
+			{
+				largest=Ui.Get<MenuItem>(f,"MainViewSizeLargest").Checked;
+				Ui.Click(f,"MainFileExit");
+			});
+			Ui.Open(BaseFormMode.Scratch);
+			Assert.Equal(new Size(1085,910),min);
+			Assert.True(largest);
+			Assert.Contains("FontSize=4",File.ReadAllText(WorkPath.FolderBuild(WorkPathType.Override,"SSL","SSL_RMD")+"RMDForm.Init"));
+		}
+
+		private static Packet Value(out ProxyMode used)
+		{
+			Packet data_out=null;
+			ProxyMode mode=ProxyMode.Module;
+			Ui.Steps(
+				"Edition",(Action<Form>)delegate(Form f)
+				{
+					Ui.Fill(f,"John",new DateTime(1935,3,15),2010,"100000");
+					Ui.Call(f,"DoValue");
+					mode=Ui.Get<ProxyMode>(f,"p_mode");
+					data_out=Ui.Get<Packet>(f,"DataOut");
+					Ui.Click(f,"MainFileExit");
+				},
+				"Confirm",(Action<Form>)delegate(Form f) { Ui.Press(f,"No"); });
+			Ui.Open(BaseFormMode.Scratch);
+			used=mode;
+			return data_out;
+		}
+
+		[Fact]
+		public void ServiceModeComputesTheSameAsModuleMode()
+		{
+			Ui.Fresh();
+			string res=Ui.RPath+"RMDForm.NETRes";
+			using(ZipArchive zip=ZipFile.Open(res,ZipArchiveMode.Create))
+			using(StreamWriter w=new StreamWriter(zip.CreateEntry("Initialize.Init").Open())) w.Write("ModeModule=1\r\n");
+			Packet service;
+			ProxyMode service_mode, module_mode;
+			try
+			{
+				service=Value(out service_mode);
+			}
+			finally
+			{
+				File.Delete(res);
+			}
+			Packet module=Value(out module_mode);
+			Assert.Equal(ProxyMode.Service,service_mode);
+			Assert.Equal(ProxyMode.Module,module_mode);
+			Assert.Equal(4366.81m,service.GetDecimal("RMD"));
+			Assert.Equal(module.MarkupOut(false),service.MarkupOut(false));
+		}
+	}
+}
