@@ -2316,7 +2316,7 @@ namespace RMDForm
 			{
 				string my_help=RPath+OnlineHelp;
 				if(anchor.Length>0) my_help+="#"+anchor;
-				Process.Start("IExplore.exe",my_help);
+				Process.Start("IExplore.exe","\""+my_help+"\"");
 			}
 		}
 		
