@@ -76,26 +76,12 @@ namespace Library
 		}
 	}
 
-	/// <summary>
-	/// A date picker showing its custom format. A date typed digit by digit passes through values
-	/// outside MinDate..MaxDate (year 1, 19, 193, 1935); those are skipped, not raised.
-	/// </summary>
+	/// <summary>A date picker showing its custom format.</summary>
 	public class CtrlDate : DateTimePicker
 	{
 		public CtrlDate()
 		{
 			Format=DateTimePickerFormat.Custom;
-		}
-
-		protected override void WndProc(ref Message m)
-		{
-			try
-			{
-				base.WndProc(ref m);
-			}
-			catch(ArgumentOutOfRangeException)
-			{
-			}
 		}
 	}
 }
