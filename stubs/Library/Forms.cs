@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace Library
 {
-	/// <summary>A dialog form whose layout is kept through Init.</summary>
+	/// <summary>A dialog form whose layout is kept through Init; Escape closes it.</summary>
 	public class LibForm : Form
 	{
 		public InitFile Init=new InitFile();
@@ -24,6 +24,8 @@ namespace Library
 			ClientSize=new Size((int)(width*factor),(int)(height*factor));
 			StartPosition=FormStartPosition.CenterParent;
 			ShowInTaskbar=false;
+			KeyPreview=true;
+			KeyDown+=delegate(object sender,KeyEventArgs e) { if(e.KeyCode==Keys.Escape) Close(); };
 			Load+=delegate { Init.FormLoad(this); };
 			FormClosed+=delegate { Init.FormSave(this); };
 		}
@@ -128,10 +130,9 @@ namespace Library
 				foreach(ZipArchiveEntry e in zip.Entries)
 				{
 					using(Stream s=e.Open())
-					using(MemoryStream m=new MemoryStream())
+					using(Image page=Image.FromStream(s))
 					{
-						s.CopyTo(m);
-						preview[i++]=Image.FromStream(m.Length>0 ? new MemoryStream(m.ToArray()) : m);
+						preview[i++]=new Bitmap(page);
 					}
 				}
 			}
