@@ -105,8 +105,14 @@ namespace Library
 		/// <summary>Shows the registration error; the stand-in offers no fix.</summary>
 		public CredRegErrFix Message(Form parent,string text)
 		{
-			MessageBox.Show(parent,(head.Length>0 ? head+"\r\n\r\n" : "")+text+(body.Length>0 ? "\r\n\r\n"+body : ""),"Registration",MessageBoxButtons.OK,MessageBoxIcon.Error);
+			Show(parent,head,text,body,"Registration");
 			return CredRegErrFix.None;
+		}
+
+		/// <summary>The error between the head and body texts of the error settings.</summary>
+		internal static void Show(Form parent,string head,string text,string body,string caption)
+		{
+			MessageBox.Show(parent,(head.Length>0 ? head+"\r\n\r\n" : "")+text+(body.Length>0 ? "\r\n\r\n"+body : ""),caption,MessageBoxButtons.OK,MessageBoxIcon.Error);
 		}
 	}
 
@@ -176,7 +182,7 @@ namespace Library
 
 		public AppUpdateErrFix Message(Form parent,string text)
 		{
-			MessageBox.Show(parent,(head.Length>0 ? head+"\r\n\r\n" : "")+text+(body.Length>0 ? "\r\n\r\n"+body : ""),"Internet Update",MessageBoxButtons.OK,MessageBoxIcon.Error);
+			CredRegErr.Show(parent,head,text,body,"Internet Update");
 			return AppUpdateErrFix.None;
 		}
 	}
