@@ -251,11 +251,6 @@ namespace Library
 			pages[page-1].Size=size;
 		}
 
-		private Font MakeFont(string name,float size,FontStyle style,GraphicsUnit unit)
-		{
-			return new Font(name,size,style,unit);
-		}
-
 		private FontStyle Style
 		{
 			get { return (FontBold ? FontStyle.Bold : 0)|(FontItalic ? FontStyle.Italic : 0)|(FontUnder ? FontStyle.Underline : 0); }
@@ -264,7 +259,7 @@ namespace Library
 		private int Measure(string text)
 		{
 			// A font sized in pixels, one pixel a twip, measures in twips.
-			using(Font f=MakeFont(FontName,FontSize*20,Style,GraphicsUnit.Pixel)) return (int)measure.MeasureString(text,f,PointF.Empty,format).Width;
+			using(Font f=new Font(FontName,FontSize*20,Style,GraphicsUnit.Pixel)) return (int)measure.MeasureString(text,f,PointF.Empty,format).Width;
 		}
 
 		/// <summary>Adds text to the current line, word by word, wrapping at the right margin.</summary>
@@ -340,7 +335,7 @@ namespace Library
 				g.TextRenderingHint=System.Drawing.Text.TextRenderingHint.AntiAlias;
 				foreach(Item item in p.Items)
 				{
-					using(Font f=MakeFont(item.FontName,Math.Max(1f,item.Size*DrawResolution/72f),item.Style,GraphicsUnit.Pixel))
+					using(Font f=new Font(item.FontName,Math.Max(1f,item.Size*DrawResolution/72f),item.Style,GraphicsUnit.Pixel))
 					{
 						g.DrawString(item.Text,f,Brushes.Black,item.X*scale,item.Y*scale,format);
 					}
