@@ -87,7 +87,7 @@ namespace Library
 				{
 					throw new Exception("Template: \""+m.Value.Trim()+"\" without \""+LogicIf+"\"");
 				}
-				else if(m.Value.StartsWith(LogicElse) && !m.Value.StartsWith(LogicEnd))
+				else if(m.Value.StartsWith(LogicElse))
 				{
 					active=open.Peek()[0] && !open.Peek()[1];
 				}
