@@ -26,7 +26,7 @@ namespace RMD.Tests
 			bool joint=false;
 			decimal rmd=0;
 			int undated=-1;
-			Ui.Steps(
+			using(Ui.Steps(
 				"Example host",(Action<Form>)delegate(Form f) { Push(f,"PushAdd"); },
 				"Select an Account",(Action<Form>)delegate(Form f)
 				{
@@ -58,8 +58,8 @@ namespace RMD.Tests
 					Ui.Press(f,"OK");
 					undated=host.Host.Children(host.PersonID,host.Module.Type).Count;
 					host.Close();
-				});
-			host.ShowDialog();
+				}))
+				host.ShowDialog();
 			Assert.Equal("Company 401(k)",plan);
 			Assert.True(joint);
 			Assert.Equal("Company plan",description);

@@ -17,19 +17,19 @@ namespace RMD.Tests
 			Ui.Fresh();
 			Size min=Size.Empty;
 			bool largest=false;
-			Ui.Steps("Edition",(Action<Form>)delegate(Form f)
+			using(Ui.Steps("Edition",(Action<Form>)delegate(Form f)
 			{
 				Ui.Click(f,"MainViewSizeLargest");
 				min=f.MinimumSize;
 				Ui.Click(f,"MainFileExit");
-			});
-			Ui.Open(BaseFormMode.Scratch);
-			Ui.Steps("Edition",(Action<Form>)delegate(Form f)
+			}))
+				Ui.Open(BaseFormMode.Scratch);
+			using(Ui.Steps("Edition",(Action<Form>)delegate(Form f)
 			{
 				largest=Ui.Get<MenuItem>(f,"MainViewSizeLargest").Checked;
 				Ui.Click(f,"MainFileExit");
-			});
-			Ui.Open(BaseFormMode.Scratch);
+			}))
+				Ui.Open(BaseFormMode.Scratch);
 			Assert.Equal(new Size(1085,910),min);
 			Assert.True(largest);
 			Assert.Contains("FontSize=4",File.ReadAllText(WorkPath.FolderBuild(WorkPathType.Override,"SSL","SSL_RMD")+"RMDForm.Init"));
@@ -39,7 +39,7 @@ namespace RMD.Tests
 		{
 			Packet data_out=null;
 			ProxyMode mode=ProxyMode.Module;
-			Ui.Steps(
+			using(Ui.Steps(
 				"Edition",(Action<Form>)delegate(Form f)
 				{
 					Ui.Fill(f,"John",new DateTime(1935,3,15),2010,"100000");
@@ -48,8 +48,8 @@ namespace RMD.Tests
 					data_out=Ui.Get<Packet>(f,"DataOut");
 					Ui.Click(f,"MainFileExit");
 				},
-				"Confirm",(Action<Form>)delegate(Form f) { Ui.Press(f,"No"); });
-			Ui.Open(BaseFormMode.Scratch);
+				"Confirm",(Action<Form>)delegate(Form f) { Ui.Press(f,"No"); }))
+				Ui.Open(BaseFormMode.Scratch);
 			used=mode;
 			return data_out;
 		}

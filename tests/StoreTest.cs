@@ -14,7 +14,7 @@ namespace RMD.Tests
 			Ui.Fresh();
 			string emptied=null, listed=null, first=null, value=null, notes=null;
 			DateTime dob=DateTime.MinValue;
-			Ui.Steps(
+			using(Ui.Steps(
 				"Edition",(Action<Form>)delegate(Form f)
 				{
 					Ui.Fill(f,"John",new DateTime(1935,3,15),2010,"100000");
@@ -45,8 +45,8 @@ namespace RMD.Tests
 					value=Ui.Get<TextBox>(f,"TextAccountValue").Text;
 					notes=Ui.Get<string>(f,"client_notes");
 					Ui.Click(f,"MainFileExit");
-				});
-			Ui.Open(BaseFormMode.Scratch);
+				}))
+				Ui.Open(BaseFormMode.Scratch);
 			Assert.Equal(string.Empty,emptied);
 			Assert.Equal("Smith, John|Original Planholder|2010|",listed);
 			Assert.Equal("John",first);
@@ -59,20 +59,20 @@ namespace RMD.Tests
 		public void NewModeKeepsTheInputsOnClosing()
 		{
 			Ui.Fresh();
-			Ui.Steps("Edition",(Action<Form>)delegate(Form f)
+			using(Ui.Steps("Edition",(Action<Form>)delegate(Form f)
 			{
 				Ui.Fill(f,"Jane",new DateTime(1940,7,1),2012,"250000");
 				Ui.Click(f,"MainFileExit");
-			});
-			Ui.Open(BaseFormMode.New);
+			}))
+				Ui.Open(BaseFormMode.New);
 			string first=null, value=null;
-			Ui.Steps("Edition",(Action<Form>)delegate(Form f)
+			using(Ui.Steps("Edition",(Action<Form>)delegate(Form f)
 			{
 				first=Ui.Get<TextBox>(f,"TextClientNameFirst").Text;
 				value=Ui.Get<TextBox>(f,"TextAccountValue").Text;
 				Ui.Click(f,"MainFileExit");
-			});
-			Ui.Open(BaseFormMode.New);
+			}))
+				Ui.Open(BaseFormMode.New);
 			Assert.Equal("Jane",first);
 			Assert.Equal("$250,000",value);
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -23,42 +24,81 @@ namespace RMD.Tests
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME",home);
 		}
 
-		/// <summary>Each step waits for an open window whose caption holds its text, then acts on it.</summary>
-		public static Timer Steps(params object[] steps)
+		/// <summary>
+		/// Each step waits until the window ready for it holds its text in its caption: the innermost
+		/// open dialog, whose modal loop runs, so a window under a dialog that is still closing is not
+		/// taken. A step that throws gives up at once. Dispose it when the windows have returned: that
+		/// stops it, so nothing of it acts on the next test, and throws what a step threw.
+		/// </summary>
+		public static Script Steps(params object[] steps)
 		{
-			Queue<object> queue=new Queue<object>(steps);
-			Timer timer=new Timer();
-			DateTime limit=DateTime.Now.AddSeconds(60);
-			timer.Interval=150;
-			timer.Tick+=delegate
+			return new Script(steps);
+		}
+
+		public sealed class Script : IDisposable
+		{
+			private Queue<object> queue;
+			private Timer timer=new Timer();
+			private DateTime limit=DateTime.Now.AddSeconds(60);
+			private bool dispatched;
+			private Exception error;
+
+			public Script(object[] steps)
 			{
-				if(queue.Count==0) { timer.Stop(); return; }
-				Form form=null;
-				foreach(Form f in Application.OpenForms)
-				{
-					if(f.Visible && f.Text.Contains((string)queue.Peek())) form=f;
-				}
-				if(form==null)
-				{
-					if(DateTime.Now<limit) return;
-					// Give up: answer No and close every dialog, until none is left, so the test ends and fails.
-					bool open=false;
-					foreach(Form f in new ArrayList(Application.OpenForms))
-					{
-						if(!f.Modal) continue;
-						open=true;
-						try { Press(f,"No"); } catch { f.DialogResult=DialogResult.Abort; }
-					}
-					if(!open) timer.Stop();
-					return;
-				}
+				queue=new Queue<object>(steps);
+				timer.Interval=150;
+				timer.Tick+=Tick;
+				timer.Start();
+			}
+
+			private void Tick(object sender,EventArgs e)
+			{
+				if(DateTime.Now>=limit) { GiveUp(); return; }
+				if(queue.Count==0 || dispatched) return;
+				Form form=Ready();
+				if(form==null || !form.Text.Contains((string)queue.Peek())) return;
 				queue.Dequeue();
+				Action<Form> act=(Action<Form>)queue.Dequeue();
+				dispatched=true;
 				// The act may open a dialog of its own: it runs after this tick, so the timer
 				// goes on ticking inside the dialog's modal loop for the next steps.
-				form.BeginInvoke((Delegate)queue.Dequeue(),form);
-			};
-			timer.Start();
-			return timer;
+				form.BeginInvoke((MethodInvoker)delegate
+				{
+					dispatched=false;
+					try { act(form); }
+					catch(Exception x) { error=x; limit=DateTime.MinValue; }
+				});
+			}
+
+			/// <summary>
+			/// The last visible dialog, when the innermost modal loop running is its own: a dialog
+			/// that has closed is gone from the open forms, but its loop (Mono's Application.RunLoop,
+			/// one a dialog) may still run for a while, and a step must not act on the window under it.
+			/// </summary>
+			private static Form Ready()
+			{
+				Form form=null;
+				int open=0, loops=0;
+				foreach(Form f in Application.OpenForms) if(f.Visible && f.Modal) { form=f; open++; }
+				foreach(StackFrame frame in new StackTrace().GetFrames()) if(frame.GetMethod().Name=="RunLoop") loops++;
+				return open==loops ? form : null;
+			}
+
+			/// <summary>Answers No and closes every dialog, a tick at a time until none is left, so the test ends and fails.</summary>
+			private void GiveUp()
+			{
+				foreach(Form f in new ArrayList(Application.OpenForms))
+				{
+					if(!f.Modal || !f.Visible) continue;
+					try { Press(f,"No"); } catch { f.DialogResult=DialogResult.Abort; }
+				}
+			}
+
+			public void Dispose()
+			{
+				timer.Dispose();
+				if(error!=null) throw new Exception("A step failed",error);
+			}
 		}
 
 		public static T Get<T>(object o,string name)
