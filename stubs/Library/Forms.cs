@@ -87,7 +87,8 @@ namespace Library
 				l.AutoSize=true;
 				l.Text=part[0];
 				string target=part.Length>1 ? part[1] : part[0];
-				l.LinkClicked+=delegate { Process.Start(target); };
+				// The web browser stand-in beside the program opens the link, as Help|Contents does.
+				l.LinkClicked+=delegate { Process.Start("IExplore.exe","\""+target+"\""); };
 				Add(l);
 			}
 			AcceptButton=CancelButton=MyStore.AddButton(this,"OK",DialogResult.OK,(ClientSize.Width-64)/2,1f);
