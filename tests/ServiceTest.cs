@@ -35,6 +35,31 @@ namespace RMD.Tests
 			Assert.Contains("FontSize=4",File.ReadAllText(WorkPath.FolderBuild(WorkPathType.Override,"SSL","SSL_RMD")+"RMDForm.Init"));
 		}
 
+		[Fact]
+		public void PreviewPanelStaysInsideItsTabPageAndStretches()
+		{
+			Ui.Fresh();
+			string outside=string.Empty;
+			int grown=0;
+			using(Ui.Steps("Edition",(Action<Form>)delegate(Form f)
+			{
+				TabPage page=Ui.Get<TabPage>(f,"PagePreview");
+				CtrlPreview panel=Ui.Get<CtrlPreview>(f,"PreviewPrint");
+				foreach(string size in new string[] {"Smallest","Small","Medium","Large","Largest"})
+				{
+					Ui.Click(f,"MainViewSize"+size);
+					if(!page.ClientRectangle.Contains(panel.Bounds)) outside+=size+" "+panel.Bounds+" in "+page.ClientRectangle+"; ";
+				}
+				int width=panel.Width;
+				f.Width+=100;
+				grown=panel.Width-width;
+				Ui.Click(f,"MainFileExit");
+			}))
+				Ui.Open(BaseFormMode.Scratch);
+			Assert.Equal(string.Empty,outside);
+			Assert.Equal(100,grown);
+		}
+
 		private static Packet Value(out ProxyMode used)
 		{
 			Packet data_out=null;

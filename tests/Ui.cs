@@ -84,14 +84,20 @@ namespace RMD.Tests
 				return open==loops ? form : null;
 			}
 
-			/// <summary>Answers No and closes every dialog, a tick at a time until none is left, so the test ends and fails.</summary>
+			/// <summary>
+			/// Answers No on the dialog ready for it, or closes it, one a tick, until none is left, so the
+			/// test ends and fails. It acts after the tick, as a step does: closing may ask a question.
+			/// </summary>
 			private void GiveUp()
 			{
-				foreach(Form f in new ArrayList(Application.OpenForms))
+				Form form=Ready();
+				if(form==null || dispatched) return;
+				dispatched=true;
+				form.BeginInvoke((MethodInvoker)delegate
 				{
-					if(!f.Modal || !f.Visible) continue;
-					try { Press(f,"No"); } catch { f.DialogResult=DialogResult.Abort; }
-				}
+					dispatched=false;
+					try { Press(form,"No"); } catch { form.DialogResult=DialogResult.Abort; }
+				});
 			}
 
 			public void Dispose()

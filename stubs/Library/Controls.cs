@@ -202,13 +202,11 @@ namespace Library
 			Controls.Clear();
 		}
 
-		/// <summary>The resolution at which a page this many inches wide fits the panel's visible width.</summary>
+		/// <summary>The resolution at which a page this many inches wide fits the panel's width.</summary>
 		public int PixelPerInch(decimal inches)
 		{
 			if(inches<=0) return 96;
-			int width=ClientSize.Width;
-			if(Parent!=null) width=Math.Min(width,Parent.ClientSize.Width-Left);
-			width-=SystemInformation.VerticalScrollBarWidth+16;
+			int width=ClientSize.Width-SystemInformation.VerticalScrollBarWidth-16;
 			return Math.Max(8,(int)(width/inches));
 		}
 	}

@@ -7,19 +7,47 @@ using System.Windows.Forms;
 
 namespace Library
 {
-	/// <summary>Scales a form's fonts, controls and minimum size from their designed sizes.</summary>
+	/// <summary>
+	/// Scales a form's fonts, controls and minimum size from their designed sizes. On Mono a control
+	/// anchored right or bottom inside a tab page grows twice when the form is scaled: by the scale,
+	/// and by its anchor when its page grows. So such controls are held at the top left while the
+	/// form scales, and their anchors are given back after, which keeps their designed margins,
+	/// scaled. The form's autoscaling to its font (AutoScaleBaseSize) is done here too, in the first
+	/// Update, when the form loads, in place of Mono's own.
+	/// </summary>
 	public class Sizer
 	{
 		private Form form;
 		private Size min;
 		private float current=1f;
+		private SizeF autoscale=new SizeF(1f,1f);
 		private Dictionary<Control,float> fonts=new Dictionary<Control,float>();
+		private Dictionary<Control,AnchorStyles> held=new Dictionary<Control,AnchorStyles>();
 
 		public Sizer(Form form)
 		{
 			this.form=form;
 			min=form.MinimumSize;
 			Record(form);
+			if(form.AutoScale)
+			{
+				Size font=Size.Round(Form.GetAutoScaleSize(form.Font));
+				autoscale=new SizeF((float)font.Width/form.AutoScaleBaseSize.Width,(float)font.Height/form.AutoScaleBaseSize.Height);
+				form.AutoScale=false;
+			}
+		}
+
+		private void Hold(Control c)
+		{
+			foreach(Control child in c.Controls)
+			{
+				if(child.Dock==DockStyle.None && (child.Anchor&(AnchorStyles.Right|AnchorStyles.Bottom))!=0 && !held.ContainsKey(child))
+				{
+					held[child]=child.Anchor;
+					child.Anchor=AnchorStyles.Top|AnchorStyles.Left;
+				}
+				Hold(child);
+			}
 		}
 
 		private void Record(Control c)
@@ -30,16 +58,20 @@ namespace Library
 
 		public void Update(float factor)
 		{
-			if(factor==current) return;
+			if(factor==current && autoscale==new SizeF(1f,1f)) return;
+			Hold(form);
 			form.SuspendLayout();
 			foreach(KeyValuePair<Control,float> kv in fonts)
 			{
 				Font f=kv.Key.Font;
 				kv.Key.Font=new Font(f.FontFamily,kv.Value*factor,f.Style);
 			}
-			form.Scale(new SizeF(factor/current,factor/current));
+			form.Scale(new SizeF(autoscale.Width*factor/current,autoscale.Height*factor/current));
+			autoscale=new SizeF(1f,1f);
 			current=factor;
 			form.ResumeLayout(true);
+			foreach(KeyValuePair<Control,AnchorStyles> kv in held) kv.Key.Anchor=kv.Value;
+			held.Clear();
 		}
 
 		public void FormMin(float factor)
