@@ -59,15 +59,21 @@ namespace RMD.Tests
 				if(form==null || !form.Text.Contains((string)queue.Peek())) return;
 				queue.Dequeue();
 				Action<Form> act=(Action<Form>)queue.Dequeue();
-				dispatched=true;
-				// The act may open a dialog of its own: it runs after this tick, so the timer
-				// goes on ticking inside the dialog's modal loop for the next steps.
-				form.BeginInvoke((MethodInvoker)delegate
+				Dispatch(form,delegate
 				{
-					dispatched=false;
 					try { act(form); }
 					catch(Exception x) { error=x; limit=DateTime.MinValue; }
 				});
+			}
+
+			/// <summary>
+			/// Acts on the window after this tick, once: the act may open a dialog of its own, and
+			/// the timer goes on ticking inside that dialog's modal loop for the next steps.
+			/// </summary>
+			private void Dispatch(Form form,MethodInvoker act)
+			{
+				dispatched=true;
+				form.BeginInvoke((MethodInvoker)delegate { dispatched=false; act(); });
 			}
 
 			/// <summary>
@@ -92,10 +98,8 @@ namespace RMD.Tests
 			{
 				Form form=Ready();
 				if(form==null || dispatched) return;
-				dispatched=true;
-				form.BeginInvoke((MethodInvoker)delegate
+				Dispatch(form,delegate
 				{
-					dispatched=false;
 					try { Press(form,"No"); } catch { form.DialogResult=DialogResult.Abort; }
 				});
 			}
