@@ -27,5 +27,26 @@ namespace RMD.Tests
 			Assert.Equal("CA",state);
 			Assert.Equal(DateTime.Today.Year-2001+1,years);
 		}
+
+		[Fact]
+		public void EnterInATextBoxLeavesTheWindowOpen()
+		{
+			Ui.Fresh();
+			bool open=false;
+			using(Ui.Steps(
+				"Edition",(Action<Form>)delegate(Form f)
+				{
+					TextBox name=Ui.Get<TextBox>(f,"TextAgentNameFirst");
+					Message enter=Message.Create(name.Handle,0x100,(IntPtr)Keys.Enter,IntPtr.Zero);
+					name.PreProcessMessage(ref enter);
+				},
+				"Edition",(Action<Form>)delegate(Form f)
+				{
+					open=f.Visible;
+					Ui.Click(f,"MainFileExit");
+				}))
+				Ui.Open(BaseFormMode.Scratch);
+			Assert.True(open);
+		}
 	}
 }

@@ -2162,6 +2162,7 @@ namespace RMDForm
 						// with a 4-pixel margin.
 						this.Controls.Remove(PushOK);
 						this.Controls.Remove(PushCancel);
+						this.AcceptButton=null;
 						Rectangle my_mrect=this.ClientRectangle;
 						my_mrect.Inflate(-4,-4);
 						TabMain.Bounds=my_mrect;
