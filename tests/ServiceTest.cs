@@ -60,8 +60,11 @@ namespace RMD.Tests
 			Assert.Equal(100,grown);
 		}
 
-		private static Packet Value(out ProxyMode used)
+		private static Packet Value(string mode_module,out ProxyMode used)
 		{
+			string res=Ui.RPath+"RMDForm.NETRes";
+			using(ZipArchive zip=ZipFile.Open(res,ZipArchiveMode.Create))
+			using(StreamWriter w=new StreamWriter(zip.CreateEntry("Initialize.Init").Open())) w.Write("ModeModule="+mode_module+"\r\n");
 			Packet data_out=null;
 			ProxyMode mode=ProxyMode.Module;
 			using(Ui.Steps(
@@ -74,7 +77,14 @@ namespace RMD.Tests
 					Ui.Click(f,"MainFileExit");
 				},
 				"Confirm",(Action<Form>)delegate(Form f) { Ui.Press(f,"No"); }))
-				Ui.Open(BaseFormMode.Scratch);
+				try
+				{
+					Ui.Open(BaseFormMode.Scratch);
+				}
+				finally
+				{
+					File.Delete(res);
+				}
 			used=mode;
 			return data_out;
 		}
@@ -83,20 +93,9 @@ namespace RMD.Tests
 		public void ServiceModeComputesTheSameAsModuleMode()
 		{
 			Ui.Fresh();
-			string res=Ui.RPath+"RMDForm.NETRes";
-			using(ZipArchive zip=ZipFile.Open(res,ZipArchiveMode.Create))
-			using(StreamWriter w=new StreamWriter(zip.CreateEntry("Initialize.Init").Open())) w.Write("ModeModule=1\r\n");
-			Packet service;
 			ProxyMode service_mode, module_mode;
-			try
-			{
-				service=Value(out service_mode);
-			}
-			finally
-			{
-				File.Delete(res);
-			}
-			Packet module=Value(out module_mode);
+			Packet service=Value("0",out service_mode);
+			Packet module=Value("1",out module_mode);
 			Assert.Equal(ProxyMode.Service,service_mode);
 			Assert.Equal(ProxyMode.Module,module_mode);
 			Assert.Equal(4366.81m,service.GetDecimal("RMD"));

@@ -296,12 +296,12 @@ namespace RMDForm
 			}
 
 			p_mode=ProxyMode.Module;
-			// An absent key leaves Module. A value of 0 also selects Module, and any other value
-			// selects Service.
+			// An absent key leaves Module. A value of 0 selects Service, and any other value
+			// selects Module.
 			if(my_ini.Exists("ModeModule"))
 			{
-				if(my_ini.GetInt32("ModeModule")==0) p_mode=ProxyMode.Module;
-				else p_mode=ProxyMode.Service;
+				if(my_ini.GetInt32("ModeModule")==0) p_mode=ProxyMode.Service;
+				else p_mode=ProxyMode.Module;
 			}
 
 			p_setup=null;
