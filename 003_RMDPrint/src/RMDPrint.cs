@@ -69,11 +69,11 @@ namespace RMDPrint
             // Logo
             string logoSub = string.Empty;
             string logo = Path.GetTempFileName();
+            trash.Add(logo);
             // The JPG is tried first and the GIF second; both write to the same temp file. When
-            // neither extracts, logoSub stays empty and the temp file is never added to trash.
+            // neither extracts, logoSub stays empty.
             if (ExtractImage(loader, form + "|Logo.jpg", logo) || ExtractImage(loader, form + "|Logo.gif", logo)) 
             {
-                trash.Add(logo);
                 Bitmap myImg = new Bitmap(logo); // x-pixels by y-pixels (w x h)
                 int pixwidth = myImg.Size.Width;
                 int pixheight = myImg.Size.Height;
@@ -110,9 +110,9 @@ namespace RMDPrint
             // Watermark
             string watermarkSub = string.Empty;
             string watermark = Path.GetTempFileName();
+            trash.Add(watermark);
             if (ExtractImage(loader, form + "|Watermark.jpg", watermark) || ExtractImage(loader, form + "|Watermark.gif", watermark)) 
             {
-                trash.Add(watermark);
                 Bitmap myImg = new Bitmap(watermark); // x-pixels by y-pixels (w x h)
                 int pixwidth = myImg.Size.Width;  
                 int pixheight = myImg.Size.Height;
