@@ -3284,7 +3284,7 @@ namespace RMDForm
 				Application.DoEvents();
 
 				// Pull values
-				bool calc_ok=false;
+				bool pull_failed=false;
 				try
 				{
 					// Pull data
@@ -3294,15 +3294,14 @@ namespace RMDForm
 				}
 				catch(Validation e)
 				{
-					// Despite its name, calc_ok set to true here means validation failed. The
-					// calculation below is then skipped and ValidValue stays false.
-					calc_ok=true;
+					// A validation failure skips the calculation below, and ValidValue stays false.
+					pull_failed=true;
 					TabMain.SelectedTab=e.TheTab;
 					e.TheControl.Focus();
 					MessageBox.Show(e.Message,"Error",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 				}
 
-				if(!calc_ok)
+				if(!pull_failed)
 				{
 					// Format and calculate report
 					Cursor=Cursors.WaitCursor;
@@ -3336,7 +3335,7 @@ namespace RMDForm
 				Application.DoEvents();
 
 				// Pull output
-				bool calc_ok=false;
+				bool pull_failed=false;
 				try
 				{
 					switch(Mode)
@@ -3366,15 +3365,15 @@ namespace RMDForm
 				}
 				catch(Validation e)
 				{
-					// As in DoValue, calc_ok set to true marks a validation failure. The canvas is
-					// then left as it was and ValidOutput stays false.
-					calc_ok=true;
+					// As in DoValue, a validation failure leaves the canvas as it was, and ValidOutput
+					// stays false.
+					pull_failed=true;
 					TabMain.SelectedTab=e.TheTab;
 					e.TheControl.Focus();
 					MessageBox.Show(e.Message,"Error",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 				}
 
-				if(!calc_ok)
+				if(!pull_failed)
 				{
 					// Wait cursor
 					Cursor=Cursors.WaitCursor;
