@@ -2050,17 +2050,14 @@ namespace RMDForm
 							// branch.
 							if((long)update_last<=0 && (long)update_last>=-1)
 							{
-								// The host's value is shifted by one so it can be switched on: -1
-								// becomes case 0 and 0 becomes case 1. Only -1 and 0 reach this
-								// switch, because of the range test above.
-								switch((long)update_last-(-1))
+								switch((long)update_last)
 								{
-									case 0:
+									case -1:
 									{
 										UpdateLast=-1;
 										break;
 									}
-									case 1:
+									case 0:
 									{
 										DialogResult internet_result=DoCredential(the_parent);
 										if(internet_result==DialogResult.Cancel) my_result=DialogResult.Cancel;
