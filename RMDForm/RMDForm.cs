@@ -3413,7 +3413,7 @@ namespace RMDForm
 				Application.DoEvents();
 
 				// Canvas dpi
-				int dpi=PreviewPrint.PixelPerInch(TheCanvas.PageMaxWidth/(decimal)1440);
+				int dpi=PreviewPrint.PixelPerInch(TheCanvas.PageMaxWidth/1440m);
 				TheCanvas.DrawResolution=dpi;
 
 				// Draw form
@@ -4084,7 +4084,7 @@ namespace RMDForm
 			// Redraw as needed
 			if(PreviewPrint.Visible)
 			{
-				int dpi=PreviewPrint.PixelPerInch(TheCanvas.PageMaxWidth/(decimal)1440);
+				int dpi=PreviewPrint.PixelPerInch(TheCanvas.PageMaxWidth/1440m);
 				// Pages are redrawn only when the resolution actually changes, so small resizes at
 				// the same dpi do nothing.
 				if(TheCanvas.DrawResolution!=dpi)
