@@ -268,9 +268,7 @@ public class ModRMD : Module
 
 	public override string MakeTheTag(ModuleData MyData)
 	{
-		string A = (string)MyData.GetField("Description");
-		string B = A;
-		return B;
+		return (string)MyData.GetField("Description");
 	}
 
 	//********************************************************************************************
@@ -288,9 +286,9 @@ public class ModRMD : Module
 
 		//Get the items to draw with...
 		string Descrip = (string)MyData.GetField("Description");
-		string P1Text = DataIn.GetString("CalcModeText");
-		string P2Text = DataIn.GetInt32("CalcYear").ToString();
-		string P3Text = TextForm.SetDollar(DataOut.GetDecimal("RMD"), 0);
+		string CalcText = DataIn.GetString("CalcModeText");
+		string YearText = DataIn.GetInt32("CalcYear").ToString();
+		string AmountText = TextForm.SetDollar(DataOut.GetDecimal("RMD"), 0);
 		string Title = "RMD";
 
 		//Determine the window size...
@@ -301,9 +299,9 @@ public class ModRMD : Module
 		MySize.Width = Math.Max(MySize.Width, 4+MyDraw.GetSize(Title, MyDraw.FontHead, 18, FontStyle.Bold).Width+4);
 		// Value text starts at x 124, so each width is 124 plus the text plus a 4-pixel margin.
 		MySize.Width = Math.Max(MySize.Width, 124+MyDraw.GetSize(Descrip, MyDraw.FontText, 16, FontStyle.Regular).Width+4);
-		MySize.Width = Math.Max(MySize.Width, 124+MyDraw.GetSize(P1Text, MyDraw.FontText, 16, FontStyle.Regular).Width+4);
-		MySize.Width = Math.Max(MySize.Width, 124+MyDraw.GetSize(P2Text, MyDraw.FontText, 16, FontStyle.Regular).Width+4);
-		MySize.Width = Math.Max(MySize.Width, 124+MyDraw.GetSize(P3Text, MyDraw.FontText, 16, FontStyle.Regular).Width+4);
+		MySize.Width = Math.Max(MySize.Width, 124+MyDraw.GetSize(CalcText, MyDraw.FontText, 16, FontStyle.Regular).Width+4);
+		MySize.Width = Math.Max(MySize.Width, 124+MyDraw.GetSize(YearText, MyDraw.FontText, 16, FontStyle.Regular).Width+4);
+		MySize.Width = Math.Max(MySize.Width, 124+MyDraw.GetSize(AmountText, MyDraw.FontText, 16, FontStyle.Regular).Width+4);
 
 		//Create the drawing area...
 		MyDraw.Reset(MySize);
@@ -330,11 +328,11 @@ public class ModRMD : Module
 		MyText.Y = 22;
 		MyDraw.PutText(Descrip, MyText, DrawTextXAlign.Default, DrawTextYAlign.Default, 16, FontStyle.Regular);
 		MyText.Y += 16;
-		MyDraw.PutText(P1Text, MyText, DrawTextXAlign.Default, DrawTextYAlign.Default, 16, FontStyle.Regular);
+		MyDraw.PutText(CalcText, MyText, DrawTextXAlign.Default, DrawTextYAlign.Default, 16, FontStyle.Regular);
 		MyText.Y += 16;
-		MyDraw.PutText(P2Text, MyText, DrawTextXAlign.Default, DrawTextYAlign.Default, 16, FontStyle.Regular);
+		MyDraw.PutText(YearText, MyText, DrawTextXAlign.Default, DrawTextYAlign.Default, 16, FontStyle.Regular);
 		MyText.Y += 16;
-		MyDraw.PutText(P3Text, MyText, DrawTextXAlign.Default, DrawTextYAlign.Default, 16, FontStyle.Regular);
+		MyDraw.PutText(AmountText, MyText, DrawTextXAlign.Default, DrawTextYAlign.Default, 16, FontStyle.Regular);
 		MyText.Y += 16;
 	}
 
